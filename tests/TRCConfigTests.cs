@@ -29,18 +29,18 @@ namespace Tests
             "SamplingInterval", "SamplingNum", "OutputGain", "ConversionFactor",
         };
 
-        static void WriteFile(params string[] namesAndValues)
+        static readonly string[] Values = { "40", "60", "30", "35", "1.5", "10", "2", "0.5" };
+
+        /// <summary>
+        /// Writes a row for each of the eight names, but for the one left out.
+        /// </summary>
+        static void WriteFile(string leftOut = null)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-            var rows = new List<string>();
-            for (int i = 0; i < namesAndValues.Length; i += 2)
-                rows.Add($"<row><ParamName>{namesAndValues[i]}</ParamName><ParamValue>{namesAndValues[i + 1]}</ParamValue></row>");
+            var rows = Names.Select((n, i) => n == leftOut ? ""
+                : $"<row><ParamName>{n}</ParamName><ParamValue>{Values[i]}</ParamValue></row>");
             File.WriteAllText(FilePath, "<NewDataSet>" + string.Join("", rows) + "</NewDataSet>");
         }
-
-        static void WriteAllEight() =>
-            WriteFile("RotatingSpeed1", "40", "RotatingSpeed2", "60", "RiseTime1", "30", "RiseTime2", "35",
-                "SamplingInterval", "1.5", "SamplingNum", "10", "OutputGain", "2", "ConversionFactor", "0.5");
 
         static Dictionary<string, string> ReadFile()
         {
@@ -79,8 +79,7 @@ namespace Tests
         [Fact]
         public void Open_FillsEachBoxFromItsRowAndZeroForAMissingRow()
         {
-            WriteFile("RotatingSpeed1", "40", "RotatingSpeed2", "60", "RiseTime1", "30", "RiseTime2", "35",
-                "SamplingInterval", "1.5", "SamplingNum", "10", "OutputGain", "2");
+            WriteFile(leftOut: "ConversionFactor");
             using (var form = new TRCConfig())
             {
                 Assert.Equal(0, ClosingMessages(form.Show));
@@ -92,8 +91,7 @@ namespace Tests
         [Fact]
         public void Save_WritesEveryBoxIntoTheRowsAlreadyThereAndClosesWithOk()
         {
-            WriteFile("RotatingSpeed1", "40", "RotatingSpeed2", "60", "RiseTime1", "30", "RiseTime2", "35",
-                "SamplingInterval", "1.5", "SamplingNum", "10", "ConversionFactor", "0.5");
+            WriteFile(leftOut: "OutputGain");
             using (var form = new TRCConfig())
             {
                 ClosingMessages(form.Show);
@@ -118,7 +116,7 @@ namespace Tests
         [InlineData("x", "txtOutputGain,txtConversionFactor", "txtConversionFactor")]
         public void Save_BadBoxShowsOneMessageFocusesItAndWritesNothing(string text, string badBoxes, string focused)
         {
-            WriteAllEight();
+            WriteFile();
             string before = File.ReadAllText(FilePath);
             using (var form = new TRCConfig())
             {
@@ -137,7 +135,7 @@ namespace Tests
         [Fact]
         public void Close_And_Escape_ReturnCancelAndLeaveTheFile()
         {
-            WriteAllEight();
+            WriteFile();
             string before = File.ReadAllText(FilePath);
             using (var form = new TRCConfig())
             {
