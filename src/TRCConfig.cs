@@ -21,47 +21,47 @@ namespace Common
         {
             try
             {
-                decimal x01 = 0;
-                decimal x02 = 0;
-                decimal x03 = 0;
-                decimal x04 = 0;
-                decimal x05 = 0;
+                decimal rotatingSpeed1 = 0;
+                decimal rotatingSpeed2 = 0;
+                decimal riseTime1 = 0;
+                decimal riseTime2 = 0;
+                decimal samplingInterval = 0;
                 // Start values are overwritten by TryParse, which sets 0 on failure. A failure
                 // returns at once, so they never reach the file.
-                int xCount = 5;
-                decimal x07 = 0;
-                decimal x08 = 0;
+                int samplingNum = 5;
+                decimal outputGain = 0;
+                decimal conversionFactor = 0;
                 // Trim lets surrounding spaces pass. Parsing uses the current culture, so the
                 // decimal separator follows system settings.
-                if (!decimal.TryParse(txtRotatingSpeed01.Text.Trim(), out x01))
+                if (!decimal.TryParse(txtRotatingSpeed01.Text.Trim(), out rotatingSpeed1))
                 {
                     MessageBox.Show("密炼机转速1，数据格式错误！");
                     this.txtRotatingSpeed01.Focus();
                     this.txtRotatingSpeed01.SelectAll();
                     return;
                 }
-                if (!decimal.TryParse(txtRotatingSpeed02.Text.Trim(), out x02))
+                if (!decimal.TryParse(txtRotatingSpeed02.Text.Trim(), out rotatingSpeed2))
                 {
                     MessageBox.Show("密炼机转速2，数据格式错误！");
                     this.txtRotatingSpeed02.Focus();
                     this.txtRotatingSpeed02.SelectAll();
                     return;
                 }
-                if (!decimal.TryParse(txtTemperatureRiseTime01.Text.Trim(), out x03))
+                if (!decimal.TryParse(txtTemperatureRiseTime01.Text.Trim(), out riseTime1))
                 {
                     MessageBox.Show("转速1温升时间，数据格式错误！");
                     this.txtTemperatureRiseTime01.Focus();
                     this.txtTemperatureRiseTime01.SelectAll();
                     return;
                 }
-                if (!decimal.TryParse(txtTemperatureRiseTime02.Text.Trim(), out x04))
+                if (!decimal.TryParse(txtTemperatureRiseTime02.Text.Trim(), out riseTime2))
                 {
                     MessageBox.Show("转速2温升时间，数据格式错误！");
                     this.txtTemperatureRiseTime02.Focus();
                     this.txtTemperatureRiseTime02.SelectAll();
                     return;
                 }
-                if (!decimal.TryParse(txtIntervals.Text.Trim(), out x05))
+                if (!decimal.TryParse(txtIntervals.Text.Trim(), out samplingInterval))
                 {
                     MessageBox.Show("取样间隔时间，数据格式错误！");
                     this.txtIntervals.Focus();
@@ -69,7 +69,7 @@ namespace Common
                     return;
                 }
                 // Sample count must be a whole int. "5.0" fails here even though it is numeric.
-                if (!int.TryParse(txtSampleNum.Text.Trim(), out xCount))
+                if (!int.TryParse(txtSampleNum.Text.Trim(), out samplingNum))
                 {
                     MessageBox.Show("取样个数，数据格式错误！");
                     this.txtSampleNum.Focus();
@@ -78,14 +78,14 @@ namespace Common
                 }
                 // Conversion factor is parsed before output gain, unlike the on-screen tab order.
                 // On two bad fields, focus goes to the conversion factor first.
-                if (!decimal.TryParse(txtConversionFactor.Text.Trim(), out x08))
+                if (!decimal.TryParse(txtConversionFactor.Text.Trim(), out conversionFactor))
                 {
                     MessageBox.Show("转换系数，数据格式错误！");
                     this.txtConversionFactor.Focus();
                     this.txtConversionFactor.SelectAll();
                     return;
                 }
-                if (!decimal.TryParse(txtOutputGain.Text.Trim(), out x07))
+                if (!decimal.TryParse(txtOutputGain.Text.Trim(), out outputGain))
                 {
                     MessageBox.Show("输出增益，数据格式错误！");
                     this.txtOutputGain.Focus();
@@ -107,23 +107,23 @@ namespace Common
                     // Select takes the first match only. If a ParamName appears twice, later
                     // copies are left unchanged.
                     DataRow[] dr = ds.Tables["row"].Select("ParamName='RotatingSpeed1'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x01;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = rotatingSpeed1;
                     dr = ds.Tables["row"].Select("ParamName='RotatingSpeed2'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x02;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = rotatingSpeed2;
                     dr = ds.Tables["row"].Select("ParamName='RiseTime1'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x03;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = riseTime1;
                     dr = ds.Tables["row"].Select("ParamName='RiseTime2'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x04;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = riseTime2;
                     dr = ds.Tables["row"].Select("ParamName='SamplingInterval'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x05;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = samplingInterval;
                     dr = ds.Tables["row"].Select("ParamName='SamplingNum'");
                     // Stored as int, unlike the decimal fields. WriteXml writes the value text
                     // only, so the load side reads it back the same way.
-                    if (dr.Length > 0) dr[0]["ParamValue"] = xCount;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = samplingNum;
                     dr = ds.Tables["row"].Select("ParamName='OutputGain'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x07;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = outputGain;
                     dr = ds.Tables["row"].Select("ParamName='ConversionFactor'");
-                    if (dr.Length > 0) dr[0]["ParamValue"] = x08;
+                    if (dr.Length > 0) dr[0]["ParamValue"] = conversionFactor;
                     // Overwrites the whole file from the DataSet. Any element not loaded into it
                     // is lost.
                     ds.WriteXml(filePath);
