@@ -28,7 +28,7 @@ namespace Common
                 decimal samplingInterval = 0;
                 // Start values are overwritten by TryParse, which sets 0 on failure. A failure
                 // returns at once, so they never reach the file.
-                int samplingNum = 5;
+                int samplingNum = 0;
                 decimal outputGain = 0;
                 decimal conversionFactor = 0;
                 // Trim lets surrounding spaces pass. Parsing uses the current culture, so the
