@@ -156,7 +156,7 @@ namespace Common
                 {
                     // The message only warns. Execution continues, and the empty DataSet leads to
                     // the "missing data" message as well.
-                    MessageBox.Show(Application.StartupPath + "\\XML\\TemperatureRiseSlope.xml文件不存在");
+                    MessageBox.Show(filePath + "文件不存在");
                 }
                 // The same guard as Save. If it fails, the boxes keep their designer defaults and
                 // Save will not write.
@@ -183,7 +183,7 @@ namespace Common
                 }
                 else
                 {
-                    MessageBox.Show(Application.StartupPath + "\\XML\\TemperatureRiseSlope.xml文件缺少数据");
+                    MessageBox.Show(filePath + "文件缺少数据");
                 }
             }
             catch (Exception ex)
